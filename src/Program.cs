@@ -1,0 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+
+
+
+
+namespace Bataille_Corse
+{
+    class Program
+    {
+
+       public static List<Carte> centre = new List<Carte>() ;// the pot of cards (when the player give-up)
+       public static List<Carte> myCards = new List<Carte>();// Cards of the player  
+       public static List<Carte> herCards = new List<Carte>() ;//Cards of the AI 
+       public static List<Carte> myDiscard = new List<Carte>();//Cards that the player won 
+       public static List<Carte> herDiscard = new List<Carte>() ;//Cards that the AI won 
+        public static int playerTurnSuit = 0;
+        public static int robotTurnSuit = 0;
+        static void Main(string[] args)
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            Random random = new Random();
+            Console.BackgroundColor = ConsoleColor.DarkGreen;
+            Console.ForegroundColor = ConsoleColor.Gray;
+            Console.Clear();
+            Console.SetWindowSize(74,23);
+
+     
+            var whatTurn = true;//yes, that's clear! it has for function to know if it's the AI turn to play or not 
+            // Each label is padded to five characters so the card face stays aligned. getValue
+            // matches these exact strings, so a label changed here must be changed there too.
+            var Valuetem = new string[13] { "   As", "    2", "    3", "    4", "    5", "    6", "    7", "    8", "    9", "   10", "Valet", " Dame", " Rois" };
+            var Colortem = new string[4] { "♠", "♣", "♦", "♥" };
+
+            for (var W1 = 0; W1 < Valuetem.Length; W1++) {
+                for (var W0 = 0; W0 < Colortem.Length; W0++) {
+
+                    centre.Add(new Carte(Valuetem[W1], Colortem[W0]));//Create a whole deck of card 
+
+                }
+            }
+
+           // Each pass deals one card to each side, so the 52-card deck splits 26/26. This works
+           // only because 52 is even: with an odd count the second Next(0) would return 0 and
+           // centre[0] would throw.
+           while (centre.Count != 0) {
+                var card_value = random.Next(centre.Count);
+                myCards.Add(centre[card_value]);
+                centre.RemoveAt(card_value); // give half of it to the player 
+                card_value = random.Next(centre.Count);
+                herCards.Add(centre[card_value]);
+                centre.RemoveAt(card_value);//give the rest to the AI 
+            }
+           
+            
+
+           
+
+            do
+            {
+                Console.BackgroundColor = ConsoleColor.DarkYellow;
+
+                Menu();
+                Console.BackgroundColor = ConsoleColor.DarkGreen;
+                while (true)
+                {
+
+                   // In normal play, the turn passes only when a number card is laid. A face card
+                   // or ace keeps the turn and stores its penalty for the opponent.
+                   if (whatTurn) {//IT'S THE PLAYER TURN !!! 
+
+                     PlayerPlay();
+                            if (getValue(centre[centre.Count -1].getvalue()) > 0)
+                            {
+                                robotTurnSuit = getValue(centre[centre.Count - 1].getvalue());
+                            }
+                            else {
+                                whatTurn = false;
+                            }
+                     }
+                       else if (!whatTurn)//IT'S THE AI TURN !!! 
+                        {
+                        
+                           RobotPlay();
+                            if (getValue(centre[centre.Count -1].getvalue()) > 0)
+                            {
+                                playerTurnSuit = getValue(centre[centre.Count - 1].getvalue());
+                            }
+                            else {
+                                whatTurn = true;
+                            }
+
+                    }
+                     // Leave normal play as soon as the top card is a face card or ace. The
+                     // penalty loop below then takes over.
+                     if (getValue(centre[centre.Count - 1].getvalue()) != 0) break; 
+                    }
+                Console.BackgroundColor = ConsoleColor.DarkCyan;
+                Console.Clear();
+
+                // Penalty phase. The side that owes cards lays up to the stored count. A new face
+                // card moves the debt to the other side. Running out without one gives the pile to
+                // the opponent.
+                do {
+
+
+                    while (playerTurnSuit > 0){
+
+
+                       
+                        // Decrement before playing, so the last allowed card leaves playerTurnSuit
+                        // at 0. The else branch reads that 0 as the pick-up signal. Example: after
+                        // a Dame (2), the player lays two cards; if neither is a face card, the
+                        // robot picks up.
+                        playerTurnSuit--;
+                        PlayerPlay();
+
+                         if (getValue(centre[centre.Count - 1].getvalue()) > 0)
+                            {
+                                robotTurnSuit = getValue(centre[centre.Count - 1].getvalue());
+                                // Zeroing ends this loop at once, so the pick-up test cannot fire
+                                // on the same card that answered the challenge.
+                                playerTurnSuit = 0;
+
+                            }else if (playerTurnSuit == 0)
+                        {
+                            PlayerPickedUp();
+                        }
+
+                    }
+
+                     // Mirrors the player loop. It only runs once the player has set robotTurnSuit
+                     // by laying a face card or ace.
+                     while (robotTurnSuit > 0){
+
+
+                        
+                        robotTurnSuit--;
+                        RobotPlay();
+
+                         if (getValue(centre[centre.Count - 1].getvalue()) > 0)
+                            {
+                                playerTurnSuit = getValue(centre[centre.Count - 1].getvalue());
+                                robotTurnSuit = 0;
+
+                            }else if(robotTurnSuit == 0) {
+
+                                RobotPickedUp();
+                            }
+
+                    }
+
+
+
+                }while (playerTurnSuit > 0);
+
+
+
+            }while (myCards.Count + myDiscard.Count != 0  && herCards.Count + herDiscard.Count != 0);
+
+
+            Console.ReadLine();
+
+        }
+
+
+
+
+        /// <summary>
+        /// Shows two hidden cards with both hand counts, then waits for Enter before normal play
+        /// starts.
+        /// </summary>
+        public static void Menu()
+        {
+            Console.Clear();
+            Console.WriteLine("Adversaire (" + herCards.Count + " Cartes)\n");
+            WriteCard();//cartes caché
+            Console.WriteLine("\nTirez\n");
+            WriteCard();//cartes caché
+            Console.WriteLine("\nVous (" + myCards.Count + " Cartes)");
+            Console.ReadLine();
+        }
+
+
+
+
+
+
+
+
+        /// <summary>
+        /// Always plays the top card (index 0) of the hand. The "Pli" label shows the current
+        /// penalty counter plus one.
+        /// </summary>
+        public static void PlayerPlay()
+        {
+            Console.Clear();
+            // Throws if myCards is empty. Only the won pile is counted at the outer loop, so an
+            // empty hand is not checked here.
+            centre.Add(myCards[0]);
+            myCards.RemoveAt(0);           
+            Console.WriteLine("Adversaire (" + herCards.Count + " Cartes)\n\n\n\n\n\n");
+            Console.WriteLine("\t   Pli " + (playerTurnSuit + 1));
+            WriteCard(centre[centre.Count - 1]);
+            Console.WriteLine("      (" + centre.Count + " Cartes) (+1)\n\n\n\n");
+            Console.Write("Vous (" + myCards.Count + " Cartes) (-1)");
+            Console.ReadLine();
+        }
+        /// <summary>
+        /// The AI plays exactly like the player: it takes the first card of herCards, with no
+        /// choice involved.
+        /// </summary>
+        public static void RobotPlay()
+        {
+            Console.Clear();
+            centre.Add(herCards[0]);
+            herCards.RemoveAt(0);
+            Console.WriteLine("Adversaire (" + herCards.Count + " Cartes) (-1)\n\n\n\n");
+            Console.WriteLine("\t   Pli " + (robotTurnSuit + 1));
+            WriteCard(centre[centre.Count - 1]);
+            Console.WriteLine("      (" + centre.Count + " Cartes) (+1) \n\n\n\n\n\n");
+            Console.Write("Vous (" + myCards.Count   + " Cartes)");
+            Console.ReadLine();
+        }
+       
+
+
+
+        public static void GameOver()
+        {
+            Console.Clear();
+
+
+        }
+
+        /// <summary>
+        /// Draws the pile's top card before the pile moves to myDiscard, so the card must be read
+        /// before Clear.
+        /// </summary>
+        public static void PlayerPickedUp()// how the player picks up the pile 
+        {
+            Console.Clear();
+            // The (+N) figure is centre.Count taken before the transfer, which is the number of
+            // cards won.
+            Console.Write("Adversaire (" + (herCards.Count + herDiscard.Count) + " cartes)\n\n\n\n\n\n\n\n\t ╔───────╗\n\t │ " + centre[centre.Count - 1].getvalue() + " │\n\t │       │\n\t↓│   " + centre[centre.Count - 1].getcolor() + "   │↓\n\t │       ├─╗\n\t │       │◘│\n\t ╚┬┬─────╝•│\n\t  ││◘•◘•◘•◘│\n\t  ││•◘•◘•◘•│\n\t  ╚│◘•◘•◘•◘│\n\t   ╚───────╝\n\nVous (" + (myCards.Count + myDiscard.Count) + " Cartes) (+" + centre.Count + ")");
+            myDiscard.AddRange(centre);
+            centre.Clear();
+            // Two ReadLine calls make the pick-up screen stay up for two Enter presses.
+            Console.ReadLine(); Console.ReadLine();
+        }
+
+        /// <summary>
+        /// Same as PlayerPickedUp, but the pile goes to herDiscard and the drawing is flipped
+        /// toward the opponent's side.
+        /// </summary>
+        public static void RobotPickedUp()// how the AI picks up the pile 
+        {
+            Console.Clear();
+            Console.Write("Adversaire (" + (herCards.Count + herDiscard.Count) + " cartes)\n\n\t   ╔───────╗\n\t  ╔┤◘•◘•◘•◘│\n\t  ││•◘•◘•◘•│\n\t  ││◘•◘•◘•◘│\n\t ╔┴┴─────╗•│\n\t │ " + centre[centre.Count - 1].getvalue() + " │◘│\n\t │       ├─╝\n\t↑│   " + centre[centre.Count - 1].getcolor() + "   │↑\n\t │       │\n\t │       │\n\t ╚───────╝\n\n\n\n\n\n\n\nVous (" + (myCards.Count + myDiscard.Count) + " Cartes) (+" + centre.Count + ")");
+            herDiscard.AddRange(centre);
+            centre.Clear();
+            Console.ReadLine(); Console.ReadLine();
+        }
+
+
+
+
+
+
+        public static void WriteCard()// write a card hidden
+        {
+
+            // Saves the caller's colour and restores it at the end, because the loop leaves it
+            // Black.
+            var BaseColor = Console.ForegroundColor;
+            
+            // Textemp[i] is printed before BorderTem[i], so the two arrays must stay the same
+            // length and in step.
+            var Textemp = new string[6] { "", "◘•◘•◘•◘", "•◘•◘•◘•", "◘•◘•◘•◘", "•◘•◘•◘•", "◘•◘•◘•◘" };
+            var BorderTem = new string[6] { "\t ╔───────╗\n\t │", "│\n\t │", "│\n\t │", "│\n\t │", "│\n\t │", "│\n\t ╚───────╝\n" };
+
+            Console.ForegroundColor = ConsoleColor.Black;
+
+            for (var W0 = 0; W0 < Textemp.Length; W0++)
+            {
+
+               Console.ForegroundColor = ConsoleColor.DarkRed;
+                Console.Write(Textemp[W0]);
+                Console.ForegroundColor = ConsoleColor.Black;
+                Console.Write(BorderTem[W0]);
+            }
+            Console.ForegroundColor = BaseColor;
+
+
+        }
+        public static void WriteCard(Carte card)// write a card whit her value and her color 
+        {
+
+            var BaseColor = Console.ForegroundColor;
+            var BackGroundBase = Console.BackgroundColor;
+            var Color = ConsoleColor.Black;
+            // Diamonds and hearts are drawn in red, the other two suits in black.
+            if (card.getcolor() == "♦" || card.getcolor() == "♥") { Color = ConsoleColor.Red; }
+            var Textemp = new string[6] { "", " " + card.getvalue() + " " , "       ", "   " + card.getcolor() + "   ", "       ", "       " };
+            var BorderTem = new string[6] { "\t ╔───────╗\n\t │", "│\n\t │", "│\n\t │", "│\n\t │", "│\n\t │", "│\n\t ╚───────╝\n" };
+
+            Console.ForegroundColor = ConsoleColor.Black;
+
+            for (var W0 = 0; W0 < Textemp.Length; W0++)
+            {
+
+                Console.ForegroundColor = Color;
+                Console.BackgroundColor = ConsoleColor.White;
+                Console.Write(Textemp[W0]);
+                Console.BackgroundColor = BackGroundBase;
+                Console.ForegroundColor = ConsoleColor.Black;
+                Console.Write(BorderTem[W0]);
+            }
+
+            Console.ForegroundColor = BaseColor;
+        }
+
+
+
+        /// <summary>
+        /// Returns how many cards the opponent must lay in reply: 1 to 4 for Valet, Dame, Rois and
+        /// As, and 0 for anything else, including labels that do not match exactly.
+        /// </summary>
+        public static int getValue(String value)//get the value of a color car (1 for valet, 2 for the Dame 3 for the King, 4 for the AS)
+        {
+
+            switch (value)
+            {
+
+                case "    2":
+                    return 0;
+                case "    3":
+                    return 0;
+                case "    4":
+                    return 0;
+                case "    5":
+                    return 0;
+                case "    6":
+                    return 0;
+                case "    7":
+                    return 0;
+                case "    8":
+                    return 0;
+                case "    9":
+                    return 0;
+                case "   10":
+                    return 0;
+                case "Valet":
+                    return 1;
+                case " Dame":
+                    return 2;
+                case " Rois":
+                    return 3;
+                case "   As":
+                    return 4;
+                default:
+                    return 0;
+            }
+
+        }
+    }
+}
