@@ -65,7 +65,7 @@ namespace Bataille_Corse
 
                 Menu();
                 Console.BackgroundColor = ConsoleColor.DarkGreen;
-                while (true)
+                while (myCards.Count + myDiscard.Count != 0 && herCards.Count + herDiscard.Count != 0)
                 {
 
                    // In normal play, the turn passes only when a number card is laid. A face card
@@ -103,11 +103,11 @@ namespace Bataille_Corse
 
                 // Penalty phase. The side that owes cards lays up to the stored count. A new face
                 // card moves the debt to the other side. Running out without one gives the pile to
-                // the opponent.
+                // the opponent. A side that owes cards and has none left, in hand or won, has lost.
                 do {
 
 
-                    while (playerTurnSuit > 0){
+                    while (playerTurnSuit > 0 && myCards.Count + myDiscard.Count != 0){
 
 
                        
@@ -134,7 +134,7 @@ namespace Bataille_Corse
 
                      // Mirrors the player loop. It only runs once the player has set robotTurnSuit
                      // by laying a face card or ace.
-                     while (robotTurnSuit > 0){
+                     while (robotTurnSuit > 0 && herCards.Count + herDiscard.Count != 0){
 
 
                         
@@ -155,7 +155,7 @@ namespace Bataille_Corse
 
 
 
-                }while (playerTurnSuit > 0);
+                }while (playerTurnSuit > 0 && myCards.Count + myDiscard.Count != 0);
 
 
 
@@ -198,8 +198,8 @@ namespace Bataille_Corse
         public static void PlayerPlay()
         {
             Console.Clear();
-            // Throws if myCards is empty. Only the won pile is counted at the outer loop, so an
-            // empty hand is not checked here.
+            // An empty hand takes up the won pile. Main calls this only while the player has a card.
+            if (myCards.Count == 0) { myCards.AddRange(myDiscard); myDiscard.Clear(); }
             centre.Add(myCards[0]);
             myCards.RemoveAt(0);           
             Console.WriteLine("Adversaire (" + herCards.Count + " Cartes)\n\n\n\n\n\n");
@@ -216,6 +216,7 @@ namespace Bataille_Corse
         public static void RobotPlay()
         {
             Console.Clear();
+            if (herCards.Count == 0) { herCards.AddRange(herDiscard); herDiscard.Clear(); }
             centre.Add(herCards[0]);
             herCards.RemoveAt(0);
             Console.WriteLine("Adversaire (" + herCards.Count + " Cartes) (-1)\n\n\n\n");
