@@ -127,7 +127,7 @@ namespace Bataille_Corse
 
                             }else if (playerTurnSuit == 0)
                         {
-                            PlayerPickedUp();
+                            RobotPickedUp();
                         }
 
                     }
@@ -148,7 +148,7 @@ namespace Bataille_Corse
 
                             }else if(robotTurnSuit == 0) {
 
-                                RobotPickedUp();
+                                PlayerPickedUp();
                             }
 
                     }
@@ -260,7 +260,7 @@ namespace Bataille_Corse
         public static void RobotPickedUp()// how the AI picks up the pile 
         {
             Console.Clear();
-            Console.Write("Adversaire (" + (herCards.Count + herDiscard.Count) + " cartes)\n\n\t   ╔───────╗\n\t  ╔┤◘•◘•◘•◘│\n\t  ││•◘•◘•◘•│\n\t  ││◘•◘•◘•◘│\n\t ╔┴┴─────╗•│\n\t │ " + centre[centre.Count - 1].getvalue() + " │◘│\n\t │       ├─╝\n\t↑│   " + centre[centre.Count - 1].getcolor() + "   │↑\n\t │       │\n\t │       │\n\t ╚───────╝\n\n\n\n\n\n\n\nVous (" + (myCards.Count + myDiscard.Count) + " Cartes) (+" + centre.Count + ")");
+            Console.Write("Adversaire (" + (herCards.Count + herDiscard.Count) + " cartes) (+" + centre.Count + ")\n\n\t   ╔───────╗\n\t  ╔┤◘•◘•◘•◘│\n\t  ││•◘•◘•◘•│\n\t  ││◘•◘•◘•◘│\n\t ╔┴┴─────╗•│\n\t │ " + centre[centre.Count - 1].getvalue() + " │◘│\n\t │       ├─╝\n\t↑│   " + centre[centre.Count - 1].getcolor() + "   │↑\n\t │       │\n\t │       │\n\t ╚───────╝\n\n\n\n\n\n\n\nVous (" + (myCards.Count + myDiscard.Count) + " Cartes)");
             herDiscard.AddRange(centre);
             centre.Clear();
             Console.ReadLine(); Console.ReadLine();
