@@ -161,7 +161,7 @@ namespace Bataille_Corse
 
             }while (myCards.Count + myDiscard.Count != 0  && herCards.Count + herDiscard.Count != 0);
 
-
+            GameOver();
             Console.ReadLine();
 
         }
@@ -230,10 +230,19 @@ namespace Bataille_Corse
 
 
 
+        /// <summary>
+        /// Says which side won, with the cards it holds in hand and in its won pile.
+        /// </summary>
         public static void GameOver()
         {
             Console.Clear();
-
+            if (myCards.Count + myDiscard.Count != 0)
+            {
+                Console.WriteLine("Vous avez gagné (" + (myCards.Count + myDiscard.Count) + " Cartes)");
+            }
+            else {
+                Console.WriteLine("L'adversaire a gagné (" + (herCards.Count + herDiscard.Count) + " Cartes)");
+            }
 
         }
 
