@@ -116,10 +116,9 @@ namespace Bataille_Corse.Tests
                 var side = Regex.IsMatch(screen, @"^\d+ Cartes\) \(-1\)") ? "Adversaire" : "Vous";
                 Assert.Null(taker);
                 Assert.Equal(debtor ?? turn ?? side, side);
-                Assert.Contains("Pli " + (debtor == null ? 1 : owed), screen);
+                Assert.Contains("Pli " + (debtor == null ? 1 : owed--), screen);
                 pile = int.Parse(Regex.Match(screen, @"\((\d+) Cartes\) \(\+1\)").Groups[1].Value);
                 var face = Array.IndexOf(faces, Regex.Match(screen, "│ (.{5}) │").Groups[1].Value) + 1;
-                owed--;
                 if (face > 0) { debtor = Other(side); owed = face; faceSide = side; turn = null; }
                 else if (debtor == null) turn = Other(side);
                 else if (owed == 0) { taker = faceSide; debtor = null; }
