@@ -34,6 +34,10 @@ namespace Bataille_Corse.Tests
 
         static string Other(string side) => side == "Vous" ? "Adversaire" : "Vous";
 
+        static bool PickedUp(string screen) => screen.Contains("↓") || screen.Contains("↑");
+
+        static int Pile(string playScreen) => int.Parse(Regex.Match(playScreen, @"\((\d+) Cartes\) \(\+1\)").Groups[1].Value);
+
         static string Screen(Action play)
         {
             var screen = new StringWriter();
@@ -105,7 +109,7 @@ namespace Bataille_Corse.Tests
             foreach (var screen in Game.Value.Skip(1))
             {
                 if (screen.Contains("Tirez")) { Assert.Null(debtor); Assert.Null(taker); continue; }
-                if (screen.Contains("↓") || screen.Contains("↑"))
+                if (PickedUp(screen))
                 {
                     // The pick-up screen draws the pile toward the side that takes it, with (+N) there.
                     Assert.Equal(taker, screen.Contains("↓") ? "Vous" : "Adversaire");
@@ -117,7 +121,7 @@ namespace Bataille_Corse.Tests
                 Assert.Null(taker);
                 Assert.Equal(debtor ?? turn ?? side, side);
                 Assert.Contains("Pli " + (debtor == null ? 1 : owed--), screen);
-                pile = int.Parse(Regex.Match(screen, @"\((\d+) Cartes\) \(\+1\)").Groups[1].Value);
+                pile = Pile(screen);
                 var face = Array.IndexOf(faces, Regex.Match(screen, "│ (.{5}) │").Groups[1].Value) + 1;
                 if (face > 0) { debtor = Other(side); owed = face; faceSide = side; turn = null; }
                 else if (debtor == null) turn = Other(side);
@@ -132,8 +136,7 @@ namespace Bataille_Corse.Tests
             var last = Game.Value.Last();
             var won = Regex.Match(last, @"(Vous avez|L'adversaire a) gagné \((\d+) Cartes\)\s*$");
             Assert.True(won.Success, last);
-            var pile = last.Contains("↓") || last.Contains("↑") ? 0 : int.Parse(Regex.Match(last, @"\((\d+) Cartes\) \(\+1\)").Groups[1].Value);
-            Assert.Equal(52, int.Parse(won.Groups[2].Value) + pile);
+            Assert.Equal(52, int.Parse(won.Groups[2].Value) + (PickedUp(last) ? 0 : Pile(last)));
         }
 
         [Fact]
