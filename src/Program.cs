@@ -35,10 +35,10 @@ namespace Bataille_Corse
             var Valuetem = new string[13] { "   As", "    2", "    3", "    4", "    5", "    6", "    7", "    8", "    9", "   10", "Valet", " Dame", " Rois" };
             var Colortem = new string[4] { "♠", "♣", "♦", "♥" };
 
-            for (var W1 = 0; W1 < Valuetem.Length; W1++) {
-                for (var W0 = 0; W0 < Colortem.Length; W0++) {
+            for (var valueIndex = 0; valueIndex < Valuetem.Length; valueIndex++) {
+                for (var colorIndex = 0; colorIndex < Colortem.Length; colorIndex++) {
 
-                    centre.Add(new Carte(Valuetem[W1], Colortem[W0]));//Create a whole deck of card 
+                    centre.Add(new Carte(Valuetem[valueIndex], Colortem[colorIndex]));//Create a whole deck of card 
 
                 }
             }
@@ -294,13 +294,13 @@ namespace Bataille_Corse
 
             Console.ForegroundColor = ConsoleColor.Black;
 
-            for (var W0 = 0; W0 < Textemp.Length; W0++)
+            for (var line = 0; line < Textemp.Length; line++)
             {
 
                Console.ForegroundColor = ConsoleColor.DarkRed;
-                Console.Write(Textemp[W0]);
+                Console.Write(Textemp[line]);
                 Console.ForegroundColor = ConsoleColor.Black;
-                Console.Write(BorderTem[W0]);
+                Console.Write(BorderTem[line]);
             }
             Console.ForegroundColor = BaseColor;
 
@@ -319,15 +319,15 @@ namespace Bataille_Corse
 
             Console.ForegroundColor = ConsoleColor.Black;
 
-            for (var W0 = 0; W0 < Textemp.Length; W0++)
+            for (var line = 0; line < Textemp.Length; line++)
             {
 
                 Console.ForegroundColor = Color;
                 Console.BackgroundColor = ConsoleColor.White;
-                Console.Write(Textemp[W0]);
+                Console.Write(Textemp[line]);
                 Console.BackgroundColor = BackGroundBase;
                 Console.ForegroundColor = ConsoleColor.Black;
-                Console.Write(BorderTem[W0]);
+                Console.Write(BorderTem[line]);
             }
 
             Console.ForegroundColor = BaseColor;
