@@ -47,12 +47,12 @@ namespace Bataille_Corse
            // only because 52 is even: with an odd count the second Next(0) would return 0 and
            // centre[0] would throw.
            while (centre.Count != 0) {
-                var card_value = random.Next(centre.Count);
-                myCards.Add(centre[card_value]);
-                centre.RemoveAt(card_value); // give half of it to the player 
-                card_value = random.Next(centre.Count);
-                herCards.Add(centre[card_value]);
-                centre.RemoveAt(card_value);//give the rest to the AI 
+                var cardIndex = random.Next(centre.Count);
+                myCards.Add(centre[cardIndex]);
+                centre.RemoveAt(cardIndex); // give half of it to the player 
+                cardIndex = random.Next(centre.Count);
+                herCards.Add(centre[cardIndex]);
+                centre.RemoveAt(cardIndex);//give the rest to the AI 
             }
            
             
